@@ -1,0 +1,29 @@
+using UnityEngine;
+using Prime31;
+
+public class Premenu : MonoBehaviour 
+{
+		void Awake()
+		{
+				Menupage.Initializedatanow();
+				// -1 keeps the screen from dimming or sleeping.
+				Screen.sleepTimeout=-1;
+				CancelInvoke("Loadlevlnow");
+				// Data is seeded and sign-in attempted during a 3 second splash before the menu
+				// scene loads.
+				Invoke("Loadlevlnow",3);
+		}
+
+		void Start()
+		{	
+			if(PlayGameServices.isSignedIn()==false)
+		    {
+				PlayGameServices.authenticate();
+		    }		
+		}
+		void Loadlevlnow()
+		{
+				Application.LoadLevel("Menu");
+		}
+
+}
