@@ -26,7 +26,7 @@ namespace Facebook
 		static void Dialog(string shown, FacebookDelegate callback)
 		{
 			onHide?.Invoke(false);
-			Debug.Log("Facebook: " + shown);
+			Debug.Log("Facebook: " + shown + ", timeScale " + Time.timeScale);
 			onHide?.Invoke(true);
 			callback?.Invoke(new FBResult());
 		}

@@ -26,7 +26,7 @@ namespace UnityEngine
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
 	}
 
-	public class Behaviour : Component { public bool enabled = true; }
+	public class Behaviour : Component { }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -152,7 +152,7 @@ namespace UnityEngine
 		public static float time, deltaTime, timeScale = 1;
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public static class Application
 	{
@@ -227,7 +227,7 @@ namespace UnityEngine
 	/// <summary>The host's part: the loaded scene's objects, waking, the frame loop, invokes and scene loads.</summary>
 	public static class Host
 	{
-		public const float Step = 1 / 30f;
+		const float Step = 1 / 30f;
 		public static Action<string> Loader;
 		public static List<GameObject> Objects = new List<GameObject>();
 		internal static List<(MonoBehaviour target, string method, float due)> invokes = new List<(MonoBehaviour, string, float)>();

@@ -6,7 +6,7 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { linear, easeOutBack, easeInBack, easeInOutBack, easeOutSine }
+	public enum EaseType { easeOutBack, easeInOutBack }
 
 	string kind;
 	Hashtable args;

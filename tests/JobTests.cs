@@ -145,7 +145,10 @@ public class JobTests
 		Assert.True(click.isPlaying);
 		Press("Settingspage Moregamesopen");
 		Assert.True(Logged("Open URL YOUR_MORE_GAMES_URL"));
+		Press("Settingspage Mutefunction");
+		click.isPlaying = false;
 		Press("Settingspage Openmenu");
+		Assert.False(click.isPlaying);
 		Assert.True(Shown("Menupage"));
 		Assert.False(Shown("Settingspage"));
 	}
@@ -205,7 +208,7 @@ public class JobTests
 		Press("Upgradepage Nextclick");
 		Press("Upgradepage Fbshare");
 		Assert.True(FB.IsLoggedIn);
-		Assert.True(Logged("posted \"YOUR_SHARE_TEXT\" YOUR_SHARE_LINK"));
+		Assert.True(Logged("posted \"YOUR_SHARE_TEXT\" YOUR_SHARE_LINK, timeScale 0"));
 		Assert.True(Logged("Click event FBSHAREDone"));
 		Assert.Equal("11000", Suits);
 		Assert.True(Shown("Play"));
