@@ -42,8 +42,9 @@ public static class Scenes
 
 	static GameObject Label(string name, GameObject parent, string text, float x = 0, float y = 0)
 	{
-		Add<Text>(name, parent, x, y).text = text;
-		return GameObject.Find(name);
+		var label = Add<Text>(name, parent, x, y);
+		label.text = text;
+		return label.gameObject;
 	}
 
 	static void Button(string name, GameObject parent, float x)
@@ -133,7 +134,7 @@ public static class Scenes
 
 		menu._Levelsobj = levels.gameObject;
 		menu._Settingsobj = settings.gameObject;
-		menu._Upgradeobj = levels._Upgradeobj = store._Upgradepage;
+		menu._Upgradeobj = levels._Upgradeobj = page;
 		upgrade._Levelobj = levels.gameObject;
 		upgrade._Storeobj = store.gameObject;
 

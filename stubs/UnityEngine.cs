@@ -58,7 +58,6 @@ namespace UnityEngine
 			Host.Objects.Add(this);
 		}
 
-		internal override bool Alive => !dead;
 		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
