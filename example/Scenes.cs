@@ -60,7 +60,19 @@ public static class Scenes
 		sound._Clicksound = Add<AudioSource>("Click", sound.gameObject);
 		sound._Bgsound = Add<AudioSource>("Background", sound.gameObject);
 
-		// Made before Menupage: its Start reads Menupage.Islevelcomplete, which Menupage's Start resets.
+		// Made before Menucamfollow: its Start, which resets Menupage.Islevelcomplete, runs first.
+		var menu = Add<Menupage>("Menupage");
+		menu._Soundmanager = sound;
+		menu._set1 = Make("Set1", menu.gameObject);
+		Button("Levelsbutton", menu._set1, -100);
+		Button("Settingsbutton", menu._set1, 100);
+		menu._set2 = Make("Set2", menu.gameObject);
+		Button("Leaderboardbutton", menu._set2, -200);
+		Button("Achievementsbutton", menu._set2, 0);
+		Button("Moregamesbutton", menu._set2, 200);
+		menu._Frame1 = Add<Renderer>("Frame1", menu.gameObject, 0, -600).gameObject;
+		menu._Frame2 = Add<Renderer>("Frame2", menu.gameObject, 0, 600).gameObject;
+
 		var cam = Add<Menucamfollow>("Menucamfollow");
 		Make("Marker1", cam.gameObject, 0, 30, -60).AddComponent<Renderer>();
 		Make("Marker2", cam.gameObject, 10, 15, -40).AddComponent<Renderer>();
@@ -73,18 +85,6 @@ public static class Scenes
 		var character = Make("Character", null, 0, 40, -80);
 		cam._charanim = character.AddComponent<Animator>();
 		var body = character.AddComponent<Renderer>();
-
-		var menu = Add<Menupage>("Menupage");
-		menu._Soundmanager = sound;
-		menu._set1 = Make("Set1", menu.gameObject);
-		Button("Levelsbutton", menu._set1, -100);
-		Button("Settingsbutton", menu._set1, 100);
-		menu._set2 = Make("Set2", menu.gameObject);
-		Button("Leaderboardbutton", menu._set2, -200);
-		Button("Achievementsbutton", menu._set2, 0);
-		Button("Moregamesbutton", menu._set2, 200);
-		menu._Frame1 = Add<Renderer>("Frame1", menu.gameObject, 0, -600).gameObject;
-		menu._Frame2 = Add<Renderer>("Frame2", menu.gameObject, 0, 600).gameObject;
 
 		var levels = Add<Levelselection>("Levelselection");
 		levels._Menuobj = menu.gameObject;

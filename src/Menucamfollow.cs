@@ -9,10 +9,13 @@ public class Menucamfollow : MonoBehaviour {
 		public Vector3[] Path;
 		public Animator _charanim;
 		public static Menucamfollow Obj;
+		bool _Levelcomplete;
 
 		void Awake()
 		{
 				Obj=this;
+				// Read before any Start: Menupage's Start resets the flag.
+				_Levelcomplete=Menupage.Islevelcomplete;
 		}
 
 		// Use this for initialization
@@ -40,7 +43,7 @@ public class Menucamfollow : MonoBehaviour {
 
 				// Returning from a finished level skips the long intro: the camera path takes 0.5s
 				// instead of 3s and the character arrives in 1s.
-				if(!Menupage.Islevelcomplete)
+				if(!_Levelcomplete)
 				{
 						iTween.MoveTo(Camobj,iTween.Hash("Path",Path,"time",3,"delay",0,"easetype","Linear"));
 
