@@ -6,8 +6,8 @@ public class Premenu : MonoBehaviour
 		void Awake()
 		{
 				Menupage.Initializedatanow();
-				// -1 keeps the screen from dimming or sleeping.
-				Screen.sleepTimeout=-1;
+				// Keeps the screen from dimming or sleeping.
+				Screen.sleepTimeout=SleepTimeout.NeverSleep;
 				CancelInvoke("Loadlevlnow");
 				// Data is seeded and sign-in attempted during a 3 second splash before the menu
 				// scene loads.

@@ -162,6 +162,7 @@ namespace UnityEngine
 	}
 
 	public static class Screen { public static int sleepTimeout; }
+	public static class SleepTimeout { public const int NeverSleep = -1; }
 
 	public static class PlayerPrefs
 	{
