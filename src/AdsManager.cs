@@ -257,9 +257,7 @@ public class AdsManager : MonoBehaviour {
             Debug.Log("FB SHARE ....isloggedin");
 
 
-            string ShareText = string.Empty;
-
-            ShareText = gameConfigs.mee.shareText;
+            string ShareText = gameConfigs.mee.shareText;
 
             FB.Feed(FB.UserId, gameConfigs.shareDynamicLink, "Wingsuit Simulator 3D", "Wingsuit Simulator 3D",
                    ShareText, "","","","", "", null, ShareCallBack);
@@ -283,9 +281,7 @@ public class AdsManager : MonoBehaviour {
             Debug.Log("FB SHARE ....isloggedin");
 
 
-            string ShareText = string.Empty;
-
-            ShareText = gameConfigs.mee.shareText;
+            string ShareText = gameConfigs.mee.shareText;
 
             FB.Feed(FB.UserId, gameConfigs.shareDynamicLink, "Roller Coaster Simulator 3D", "Roller Coaster Simulator 3D",
                    ShareText, "", "", "", "", "", null, ShareCallBackNew);

@@ -23,8 +23,7 @@ public class InAppPurchaseManager : MonoBehaviour
 
     void Start()
     {
-        string[] arrayA = new string[] { "1", "2", "3" };
-        PlayerPrefsX.SetStringArray(pricesArrayKey, arrayA);
+        PlayerPrefsX.SetStringArray(pricesArrayKey, new string[] { "1", "2", "3" });
 
 #region FillInYourInfo
 		string key = "your public key from the Android developer portal here";

@@ -204,12 +204,11 @@ public class Upgradepage : MonoBehaviour {
 
 		public void Unlockcharnow(int Numebertounlock)
 		{
-				char[] _strr=PlayerPrefs.GetString(Menupage.Totalupgradeunlocked).ToCharArray();
+				char[] _str=PlayerPrefs.GetString(Menupage.Totalupgradeunlocked).ToCharArray();
 				// Only sets the slot to '1'; no character is ever locked again here.
-				_strr[Numebertounlock]='1';
+				_str[Numebertounlock]='1';
 
-				string _str=new string(_strr);
-				PlayerPrefs.SetString(Menupage.Totalupgradeunlocked,_str);
+				PlayerPrefs.SetString(Menupage.Totalupgradeunlocked,new string(_str));
 		}
 
 		public void  Puchasecharnow()
