@@ -70,7 +70,7 @@ public class JobTests
 		Assert.Equal(50, Cash);
 		Assert.Equal((1, "10000", "false", "false"), (PlayerPrefs.GetInt(Menupage.Totallevelsunlocked), Suits, PlayerPrefs.GetString(Menupage.Israted), PlayerPrefs.GetString(Menupage.Isshared)));
 		Assert.Equal((5, 7, 9), (PlayerPrefs.GetInt(Menupage.Charcount_2), PlayerPrefs.GetInt(Menupage.Charcount_3), PlayerPrefs.GetInt(Menupage.Charcount_4)));
-		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
+		Assert.Equal(-1, Screen.sleepTimeout);
 		Assert.True(PlayGameServices.isSignedIn());
 		Host.Run(1);
 		Assert.Equal((0f, 0f), (Menupage.Obj._set1.transform.localPosition.y, Menupage.Obj._set2.transform.localPosition.y));
